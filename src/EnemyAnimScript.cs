@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EnemyAnimScript : MonoBehaviour
+{
+	public LMC.EnemyClass eClass;
+}

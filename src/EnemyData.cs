@@ -1,0 +1,6 @@
+[System.Serializable]
+public class EnemyData
+{
+	public float health;
+	public float speed;
+}

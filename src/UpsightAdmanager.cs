@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UpsightAdmanager : MonoBehaviour
+{
+	public void SendContentRequest(string tag)
+	{
+		Upsight.sendContentRequest(tag);
+	}
+}
