@@ -82,7 +82,7 @@ public class EnemySpawnManagerTests
 		Assert.Equal(4, lines("Soldier(Clone) spawned").Length);
 		Assert.Equal(8, lines("spawned").Length);
 		// Soldiers and commandos share the soldier points at x 0, children z 0 to 2 in order.
-		Assert.Equal(new[] { "(0, 0, 0)", "(0, 0, 1)", "(0, 0, 2)", "(0, 0, 0)", "(0, 0, 1)" }, lines("spawned at (0,").Select(l => l.Substring(l.IndexOf('(', l.IndexOf("at")))));
+		Assert.Equal(new[] { "(0, 0, 0)", "(0, 0, 1)", "(0, 0, 2)", "(0, 0, 0)", "(0, 0, 1)" }, lines("spawned at (0,").Select(l => l.Substring(l.IndexOf(" at ") + 4)));
 		foreach (EnemyScript enemy in UnityEngine.Object.FindObjectsOfType<EnemyScript>())
 		{
 			enemy.setDamage(50);
