@@ -12,10 +12,15 @@ public static class ObjectPool
 		pools[prefab] = new List<Component>();
 		for (int i = 0; i < count; i++)
 		{
-			T copy = Object.Instantiate(prefab);
-			copy.gameObject.SetActive(false);
-			pools[prefab].Add(copy);
+			addCopy(prefab).gameObject.SetActive(false);
 		}
+	}
+
+	internal static T addCopy<T>(T prefab) where T : Component
+	{
+		T copy = Object.Instantiate(prefab);
+		pools[prefab].Add(copy);
+		return copy;
 	}
 }
 
@@ -23,13 +28,7 @@ public static class ObjectPoolExtensions
 {
 	public static T Spawn<T>(T prefab, Vector3 position) where T : Component
 	{
-		List<Component> pool = ObjectPool.pools[prefab];
-		T copy = (T)pool.Find(c => !c.gameObject.activeSelf);
-		if (copy == null)
-		{
-			copy = Object.Instantiate(prefab);
-			pool.Add(copy);
-		}
+		T copy = (T)ObjectPool.pools[prefab].Find(c => !c.gameObject.activeSelf) ?? ObjectPool.addCopy(prefab);
 		copy.transform.position = position;
 		copy.gameObject.SetActive(true);
 		return copy;
