@@ -130,6 +130,7 @@ public class EnemySpawnManager : MonoBehaviour
 		}
 
 		sadLvlManager=new SADLevelManager(LMC.currentLevelData);
+		levelManagerScript=new LevelManager(sadLvlManager);
 		// sadLvlManager must exist before the remaining count and spawn interval below are read
 		// from it.
 		LMC.g_enemyUnitsRemaining=sadLvlManager.getTotalEnemies();
@@ -220,7 +221,8 @@ public class EnemySpawnManager : MonoBehaviour
 			yield return new WaitForSeconds(spawnTimer);
 		}
 		yield return new WaitForSeconds(levelCompleteOrBossShowDelay);
-		if (OnLevelCompleted != null)
+		// The last kill has already set gameplayOver and invoked showLevelComplete.
+		if (OnLevelCompleted != null && !LMC.gameplayOver)
 		{
 			OnLevelCompleted();
 		}
@@ -252,7 +254,8 @@ public class EnemySpawnManager : MonoBehaviour
 			yield return new WaitForSeconds(spawnTimer);
 		}
 		yield return new WaitForSeconds(levelCompleteOrBossShowDelay);
-		if (OnLevelCompleted != null)
+		// The last kill has already set gameplayOver and invoked showLevelComplete.
+		if (OnLevelCompleted != null && !LMC.gameplayOver)
 		{
 			OnLevelCompleted();
 		}
@@ -267,8 +270,12 @@ public class EnemySpawnManager : MonoBehaviour
 			// at most 12 units in the scene, counted up here.
 			if (!Methods.isPaused() && !LMC.gameplayOver && LMC.totalEnemyUnitsInScene < 12)
 			{
-				spawnEnemy(sadLvlManager.generatePABEnemyId());
-				LMC.totalEnemyUnitsInScene++;
+				int enemyId = sadLvlManager.generatePABEnemyId();
+				spawnEnemy(enemyId);
+				if (enemyId != 404 && enemyId != -1)
+				{
+					LMC.totalEnemyUnitsInScene++;
+				}
 			}
 			yield return new WaitForSeconds(spawnTimer);
 		}

@@ -3,7 +3,13 @@
 /// </summary>
 public class LevelManager
 {
-	private SADLevelManager sadLevelManager = new SADLevelManager(LMC.currentLevelData);
+	private SADLevelManager sadLevelManager;
+
+	// Draws from the spawn manager's SADLevelManager, so squads count down the same enemies.
+	public LevelManager(SADLevelManager pSADLevelManager)
+	{
+		sadLevelManager = pSADLevelManager;
+	}
 
 	public int generateEnemySpawnId()
 	{

@@ -75,8 +75,8 @@ public class EnemySpawnManagerTests
 	[Fact]
 	public void StandAndDeliverSpawnsEveryEnemyRoundRobinAndCompletesAfterTheLastKill()
 	{
-		bool completed = false;
-		EnemySpawnManager.OnLevelCompleted += () => completed = true;
+		int completions = 0;
+		EnemySpawnManager.OnLevelCompleted += () => completions++;
 		start(level(SAD, new[] { 4, 1, 1, 1, 1 }));
 		run(12);
 		Assert.Equal(4, lines("Soldier(Clone) spawned").Length);
@@ -89,9 +89,11 @@ public class EnemySpawnManagerTests
 		}
 		Assert.Single(lines("GA event: Level1:EnemyKilled8"));
 		run(1.5f);
-		Assert.False(completed);
+		Assert.Equal(0, completions);
 		run(1);
-		Assert.True(completed);
+		Assert.Equal(1, completions);
+		run(1);
+		Assert.Equal(1, completions);
 	}
 
 	[Fact]
