@@ -159,7 +159,7 @@ public class EnemySpawnManager : MonoBehaviour
 		// dynamic unit assignments
 		// cop, gangster
 	
-		if ((int)LMC.currentLevelData.unitType == (int)LMC.UnitType.Cop)
+		if (LMC.currentLevelData.unitType == LMC.UnitType.Cop)
 		{
 			simpleSoldierPrefab.animScript.eClass = LMC.EnemyClass.Cop;
 			commandoPrefab.animScript.eClass = LMC.EnemyClass.Cop;
