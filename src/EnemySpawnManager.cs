@@ -192,12 +192,12 @@ public class EnemySpawnManager : MonoBehaviour
 		{
 			case LevelData.MissionType.StandAndDeliver:
 				// Coroutines are started by name string; renaming SADSpawnRoutine or
-				// PointAtoBpawnRoutine breaks this without a compile error.
+				// PointAtoBSpawnRoutine breaks this without a compile error.
 				StartCoroutine("SADSpawnRoutine");
 				break;
 				
 			case LevelData.MissionType.PointAtoB:
-				StartCoroutine("PointAtoBpawnRoutine");
+				StartCoroutine("PointAtoBSpawnRoutine");
 				break;
 		}
 	}
@@ -261,7 +261,7 @@ public class EnemySpawnManager : MonoBehaviour
 		}
 	}
 	
-	private IEnumerator PointAtoBpawnRoutine()
+	private IEnumerator PointAtoBSpawnRoutine()
 	{
 		yield return new WaitForSeconds(LMC.currentLevelData.startDelay);
 		while (true)
